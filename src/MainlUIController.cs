@@ -54,7 +54,7 @@ public class MainlUIController : MonoBehaviour
     }
     private void OnClick(GameObject sender)
     {
-        Singleton<UISound>.Instance.PlayButtonClick();
+        UnitySingleton<UISound>.Instance.PlayButtonClick();
         switch (sender.name)
         {
             case "pauseBtn":

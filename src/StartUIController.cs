@@ -103,7 +103,7 @@ public class StartUIController : MonoBehaviour
     }
     private void OnClick(GameObject sender)
     {
-        Singleton<UISound>.Instance.PlayButtonClick();
+        UnitySingleton<UISound>.Instance.PlayButtonClick();
         switch (sender.name)
         {
             case "charactorBtn":

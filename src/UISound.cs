@@ -4,7 +4,7 @@ using UnityEngine;
 /// One AudioSource is shared, so any new sound cuts off the one playing.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
-public class UISound : Singleton<UISound>
+public class UISound : UnitySingleton<UISound>
 {
 
     //unity components
