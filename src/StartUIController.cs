@@ -28,6 +28,7 @@ public class StartUIController : MonoBehaviour
     void Start()
     {
         GameEngine.instance.pause = false;
+        InitValues();
         bindBtnEvents();
         // The array holds exactly four entries, so m_Buttons must have no more than four items or
         // the loop goes out of range.
@@ -40,17 +41,29 @@ public class StartUIController : MonoBehaviour
         m_TapBtnInitPosition = m_TapBtn.transform.position;
     }
     /// <summary>
-    /// Called by UIDirector.ShowStart to put the logo and buttons back after StartGame moved them.
-    /// Alpha is not restored here.
+    /// Called by UIDirector.ShowStart to put the logo and buttons back after StartGame moved and
+    /// faded them.
     /// </summary>
     public void Reset()
     {
         for (int i = 0; i < m_InitPosition.Length; i++)
         {
             m_Buttons[i].transform.position = m_InitPosition[i];
+            if (m_Buttons[i].name == "soundSwitch")
+            {
+                Toggle toggle = m_Buttons[i].GetComponent<Toggle>();
+                toggle.targetGraphic.CrossFadeAlpha(1, 0, true);
+                toggle.graphic.CrossFadeAlpha(1, 0, true);
+            }
+            else
+            {
+                m_Buttons[i].GetComponent<Image>().CrossFadeAlpha(1, 0, true);
+            }
         }
         m_Logo.transform.position = m_LogoInitPosition;
+        m_Logo.GetComponent<Image>().CrossFadeAlpha(1, 0, true);
         m_TapBtn.transform.position = m_TapBtnInitPosition;
+        m_TapBtn.GetComponent<Image>().CrossFadeAlpha(1, 0, true);
     }
 
     // Update is called once per frame
@@ -152,7 +165,8 @@ public class StartUIController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Makes the toggle show the stored mute state; nothing in this class calls it.
+    /// Makes the toggle show the stored mute state; Start calls it before the bindings, so setting
+    /// isOn here does not flip the mute flag.
     /// </summary>
     private void InitValues()
     {
