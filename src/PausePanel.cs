@@ -82,10 +82,6 @@ public class PausePanel : MonoBehaviour {
                 break;
         }
     }
-    /// <summary>
-    /// m_Elapsed is never reset here, so a second Show reaches the thresholds at once and both
-    /// buttons pop in without the delay.
-    /// </summary>
     public void Show()
     {
         Image image = gameObject.GetComponent<Image>();
@@ -98,6 +94,7 @@ public class PausePanel : MonoBehaviour {
         btn.localScale = new Vector3(0.0f, 0.0f, 1.0f);
         Transform btn2 = transform.GetChild(1);
         btn2.localScale = new Vector3(0.0f, 0.0f, 1.0f);
+        m_Elapsed = 0;
         m_State = 1;
     }
 }
