@@ -283,7 +283,11 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public AudioClip clip, played;
-        public void Play() => played = clip;
+        public void Play()
+        {
+            played = clip;
+            Console.WriteLine("play " + clip?.name);
+        }
     }
     public static class AudioListener
     {
