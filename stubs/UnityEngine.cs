@@ -405,10 +405,11 @@ namespace UnityEngine.SceneManagement
         // Destroys all but the kept objects, then builds the scene the host registered.
         public static void LoadScene(string sceneName)
         {
+            Action build = Host.scenes[sceneName];
             foreach (GameObject g in Host.All.ToList())
                 if (g && !g.root.kept && g.root.hideFlags != HideFlags.DontSave) Object.Destroy(g);
             loading = true;
-            try { Host.scenes[sceneName](); }
+            try { build(); }
             finally { loading = false; }
             Host.scene = sceneName;
         }
