@@ -106,13 +106,13 @@ public class AdManager : MonoBehaviour
         return Advertisement.IsReady();
     }
     /// <summary>
-    /// options is not passed on; the default placement is shown without callbacks.
+    /// Shows the default placement; options, with its result callback, is passed on.
     /// </summary>
     public void ShowAdVideo(ShowOptions options)
     {
         if (IsVideoReady())
         {
-            Advertisement.Show();
+            Advertisement.Show(options);
         }
     }
 }
