@@ -17,6 +17,7 @@ public class StartUIController : MonoBehaviour
     Vector3[] m_InitPosition;
     Vector3 m_LogoInitPosition;
     Vector3 m_TapBtnInitPosition;
+    bool m_IsStarting;
 
     void Awake()
     {
@@ -181,6 +182,12 @@ public class StartUIController : MonoBehaviour
 
     void StartGame()
     {
+        // A second tap or tapBtn click while the screen is still leaving does not start it again.
+        if (m_IsStarting)
+        {
+            return;
+        }
+        m_IsStarting = true;
         // Converts the camera's height in world units to pixels at 100 per unit. With
         // orthographicSize 5 that is 1000, and at a 1.6 aspect the width is 1600.
         float screenSizeY = Camera.main.orthographicSize * 2.0f * 100;
@@ -218,6 +225,7 @@ public class StartUIController : MonoBehaviour
     }
     void OnStartGameComplete()
     {
+        m_IsStarting = false;
         UnitySingleton <GameController>.Instance.GameStart();
     }
 }
