@@ -30,7 +30,7 @@ public class UnitySingletonKeep<T> : MonoBehaviour where T : Component
         {
             m_Instance = this as T;
         }
-        else
+        else if (m_Instance != this)
         {
             // Keeps the first instance, so a second copy in a newly loaded scene removes itself.
             Destroy(this.gameObject);
