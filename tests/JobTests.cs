@@ -98,7 +98,9 @@ public class JobTests
         Assert.Equal(0, Camera.main.transform.position.x);
 
         Host.Tap();
-        Host.Run(3.5f);
+        Host.Run(1);
+        Host.Tap();
+        Host.Run(2.5f);
         Assert.Equal(-1600, logo.transform.position.x, 3);
         Assert.Equal(0, logo.GetComponent<Image>().alpha);
         Assert.Equal(0, soundSwitch.graphic.alpha);
@@ -252,8 +254,10 @@ public class JobTests
         ads.ShowAdVideo(new ShowOptions());
         Assert.Equal(0, Advertisement.videosShown);
         Host.Frame();
-        ads.ShowAdVideo(new ShowOptions());
+        ShowResult? result = null;
+        ads.ShowAdVideo(new ShowOptions { resultCallback = r => result = r });
         Assert.Equal(1, Advertisement.videosShown);
+        Assert.Equal(ShowResult.Finished, result);
     }
 
     [Fact]
@@ -280,7 +284,13 @@ public class JobTests
         Assert.Same(GameObject.Find("UIDirector").GetComponent<UIDirector>(), director);
         GameController made = UnitySingleton<GameController>.Instance;
         Assert.Same(Object.FindObjectOfType(typeof(GameController)), made);
-        Keeper keeper = new GameObject("keeper").AddComponent<Keeper>();
+        // The lookup finds the kept one before its own Awake runs.
+        var keeperObject = new GameObject("keeper");
+        keeperObject.SetActive(false);
+        Keeper keeper = keeperObject.AddComponent<Keeper>();
+        keeperObject.SetActive(true);
+        Assert.Same(keeper, Keeper.Instance);
+        Host.Frame();
 
         Load("Start");
         Assert.NotSame(director, UnitySingleton<UIDirector>.Instance);
