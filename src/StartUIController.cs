@@ -50,16 +50,7 @@ public class StartUIController : MonoBehaviour
         for (int i = 0; i < m_InitPosition.Length; i++)
         {
             m_Buttons[i].transform.position = m_InitPosition[i];
-            if (m_Buttons[i].name == "soundSwitch")
-            {
-                Toggle toggle = m_Buttons[i].GetComponent<Toggle>();
-                toggle.targetGraphic.CrossFadeAlpha(1, 0, true);
-                toggle.graphic.CrossFadeAlpha(1, 0, true);
-            }
-            else
-            {
-                m_Buttons[i].GetComponent<Image>().CrossFadeAlpha(1, 0, true);
-            }
+            CrossFadeAlpha(m_Buttons[i], 1, 0);
         }
         m_Logo.transform.position = m_LogoInitPosition;
         m_Logo.GetComponent<Image>().CrossFadeAlpha(1, 0, true);
@@ -200,18 +191,7 @@ public class StartUIController : MonoBehaviour
         {
             iTween.MoveBy(m_Buttons[i], iTween.Hash("x", -screenSizeX, "time", 2.1f, "easetype", iTween.EaseType.easeInCubic));
             Debug.Log(m_Buttons[i].name);
-            if (m_Buttons[i].name == "soundSwitch")
-            {
-                Toggle toggle = m_Buttons[i].GetComponent<Toggle>();
-                // A Toggle has no Image of its own to fade, so both its background and its
-                // checkmark graphic are faded.
-                toggle.targetGraphic.CrossFadeAlpha(0, 2.1f, true);
-                toggle.graphic.CrossFadeAlpha(0, 2.1f, true);
-            }
-            else
-            {
-                m_Buttons[i].GetComponent<Image>().CrossFadeAlpha(0, 2.1f, true);
-            }
+            CrossFadeAlpha(m_Buttons[i], 0, 2.1f);
         }
         iTween.MoveBy(m_Logo, iTween.Hash("x", -screenSizeX, "time", 3f, "easetype", iTween.EaseType.easeInCubic));
         m_Logo.GetComponent<Image>().CrossFadeAlpha(0, 3.0f, true);
@@ -222,6 +202,21 @@ public class StartUIController : MonoBehaviour
         // has finished.
         iTween.MoveBy(Camera.main.gameObject, iTween.Hash("x", 5.5f, "time", 3.5f, "easetype", iTween.EaseType.easeInOutQuad
             ,"oncomplete", "OnStartGameComplete", "oncompletetarget", gameObject));
+    }
+    void CrossFadeAlpha(GameObject control, float alpha, float duration)
+    {
+        if (control.name == "soundSwitch")
+        {
+            Toggle toggle = control.GetComponent<Toggle>();
+            // A Toggle has no Image of its own to fade, so both its background and its
+            // checkmark graphic are faded.
+            toggle.targetGraphic.CrossFadeAlpha(alpha, duration, true);
+            toggle.graphic.CrossFadeAlpha(alpha, duration, true);
+        }
+        else
+        {
+            control.GetComponent<Image>().CrossFadeAlpha(alpha, duration, true);
+        }
     }
     void OnStartGameComplete()
     {
