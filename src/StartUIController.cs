@@ -185,7 +185,7 @@ public class StartUIController : MonoBehaviour
         float screenSizeX = screenSizeY * Camera.main.aspect;
         // Takes the larger of that width and the real screen width, so everything travels at least
         // a full screen to the left.
-        screenSizeX = Mathf.Max(screenSizeX, (float)Screen.width);
+        screenSizeX = Mathf.Max(screenSizeX, Screen.width);
         Debug.Log(screenSizeX + "," + screenSizeY);
         for (int i = 0; i < m_Buttons.Length; i++)
         {
