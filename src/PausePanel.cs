@@ -31,7 +31,7 @@ public class PausePanel : MonoBehaviour {
                 if (m_Elapsed >= 0.2f)
                 {
                     Transform btn = transform.GetChild(0);
-                    iTween.ScaleTo(btn.gameObject, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.8f, "easeType", iTween.EaseType.easeOutBack, "ignoretimescale", true));
+                    iTween.ScaleTo(btn.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.8f, "easeType", iTween.EaseType.easeOutBack, "ignoretimescale", true));
                     m_State = 2;
                 }
             }
@@ -40,7 +40,7 @@ public class PausePanel : MonoBehaviour {
                 if (m_Elapsed >= 0.4f)
                 {
                     Transform btn = transform.GetChild(1);
-                    iTween.ScaleTo(btn.gameObject, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.8f, "easeType", iTween.EaseType.easeOutBack, "ignoretimescale", true));
+                    iTween.ScaleTo(btn.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.8f, "easeType", iTween.EaseType.easeOutBack, "ignoretimescale", true));
                     m_State = 0;
                 }
             }

@@ -96,7 +96,7 @@ public class ScoreUIController : MonoBehaviour
                 pos_y,
                 0
                 );
-            scoreItemRectTransform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            scoreItemRectTransform.localScale = Vector3.one;
             pos_y -= step_y;
         }
         float itemHeight = m_ScoreListItem.GetComponent<RectTransform>().rect.height;
